@@ -1,0 +1,18 @@
+namespace SolraTix.FirmwareUpdater
+{
+    static class Program
+    {
+        /// <summary>
+        ///  The main entry point for the application.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            // To customize application configuration such as set high DPI settings or default font,
+            // see https://aka.ms/applicationconfiguration.
+            ApplicationConfiguration.Initialize();
+            // Keeps the updater form open on this STA thread until the user closes it.
+            Application.Run(new FrmUpdater());
+        }
+    }
+}
