@@ -70,8 +70,10 @@ namespace SolraTix.FirmwareUpdater
 
             var result = new List<ComObject>();
 
-            foreach (var obj in searcher.GetInstances())
+            using var instances = searcher.GetInstances();
+            foreach (var instance in instances)
             {
+                using var obj = instance;
                 var classGuid = obj.GetPropertyValue("ClassGuid");
                 // Upper-casing lets a lower-case GUID string still match.
                 if (classGuid == null || classGuid.ToString()?.ToUpper() != "{4D36E978-E325-11CE-BFC1-08002BE10318}") continue; // standard for COM port
@@ -182,7 +184,7 @@ namespace SolraTix.FirmwareUpdater
                 Arguments = args
             };
 
-            var process = new Process { StartInfo = startInfo };
+            using var process = new Process { StartInfo = startInfo };
             process.Start();
             // The form stays unresponsive until the utility exits.
             process.WaitForExit();

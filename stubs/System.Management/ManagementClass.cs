@@ -17,9 +17,9 @@ namespace System.Management
         /// <summary>
         /// Reads each Enum\&lt;enumerator&gt;\&lt;device&gt;\&lt;instance&gt; key afresh.
         /// </summary>
-        public List<ManagementBaseObject> GetInstances()
+        public ManagementObjectCollection GetInstances()
         {
-            var result = new List<ManagementBaseObject>();
+            var result = new ManagementObjectCollection();
             using var root = Registry.LocalMachine.OpenSubKey(EnumKey);
             if (root == null) return result;
 
@@ -51,7 +51,17 @@ namespace System.Management
         }
     }
 
-    public class ManagementBaseObject
+    /// <summary>
+    /// Disposable like WMI's collection and its objects; here they hold no native handles.
+    /// </summary>
+    public class ManagementObjectCollection : List<ManagementBaseObject>, IDisposable
+    {
+        public void Dispose()
+        {
+        }
+    }
+
+    public class ManagementBaseObject : IDisposable
     {
         private readonly Dictionary<string, object?> _properties;
 
@@ -66,6 +76,10 @@ namespace System.Management
         public object? GetPropertyValue(string propertyName)
         {
             return _properties[propertyName];
+        }
+
+        public void Dispose()
+        {
         }
     }
 }
